@@ -1,0 +1,32 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+using UnityEngine;
+using Chartboost;
+
+/// <summary>
+/// Shows a Chartboost interstitial on start and again whenever Escape is released.
+/// </summary>
+[Serializable]
+public class ChartBoost : MonoBehaviour
+{
+    public ChartBoost() {}
+    public virtual void Start()
+    {
+        CBBinding.init("YOUR_CHARTBOOST_APP_ID", "YOUR_CHARTBOOST_APP_SIGNATURE");
+        CBBinding.showInterstitial("Default");
+    }
+
+    public virtual void Update()
+    {
+        // KeyUp fires once per press, avoiding repeated requests while held.
+        if (Input.GetKeyUp(KeyCode.Escape))
+        {
+            CBBinding.showInterstitial("Default");
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

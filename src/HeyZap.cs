@@ -1,0 +1,26 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+using UnityEngine;
+
+/// <summary>
+/// Starts Heyzap without its options and immediately shows an interstitial with the empty tag.
+/// </summary>
+[Serializable]
+public class HeyZap : MonoBehaviour
+{
+    public HeyZap() {}
+    public virtual void Start()
+    {
+        HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);
+        HZInterstitialAd.show(string.Empty);
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void Main()
+    {
+    }
+}
