@@ -1,0 +1,92 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Scenes
+{
+    public static void Build(int level)
+    {
+        Screen.SetResolution(800, 480, false);
+        Engine.Clear();
+        if (level == 0)
+        {
+            Menu();
+        }
+    }
+
+    private static T Named<T>(string name) where T : UnityEngine.Object, new()
+    {
+        T asset = new T();
+        asset.name = name;
+        return asset;
+    }
+
+    private static void Menu()
+    {
+        GameObject go = new GameObject("menu");
+        menu_all menu = new menu_all();
+        foreach (FieldInfo field in typeof(menu_all).GetFields().Where(f => f.FieldType == typeof(Texture) || f.FieldType == typeof(AudioClip)))
+        {
+            UnityEngine.Object asset = (UnityEngine.Object)Activator.CreateInstance(field.FieldType);
+            asset.name = field.Name;
+            field.SetValue(menu, asset);
+        }
+        menu.music = go.AddComponent(new AudioSource());
+        menu.mySkin = new GUISkin { customStyles = Enumerable.Range(0, 17).Select(i => new GUIStyle { name = "style" + i }).ToArray() };
+        go.AddComponent(menu);
+    }
+}
+
+public static class Program
+{
+    public static void Main()
+    {
+        Engine.loadScene = Scenes.Build;
+        Scenes.Build(0);
+        Engine.Frame();
+        string seen = Show(null);
+        string line;
+        while (!Engine.quit && (line = Console.ReadLine()) != null)
+        {
+            Console.WriteLine("> " + line);
+            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            string verb = words.Length > 0 ? words[0] : "";
+            if (verb == "wait")
+            {
+                Engine.Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
+            }
+            else
+            {
+                if (verb == "click")
+                {
+                    Engine.Click(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
+                }
+                else if (verb == "key")
+                {
+                    Engine.Key(Enum.Parse<KeyCode>(words[1]));
+                }
+                else if (verb == "send")
+                {
+                    GameObject.Find(words[1]).SendMessage(words[2]);
+                }
+                if (!Engine.quit)
+                {
+                    Engine.Frame();
+                }
+            }
+            seen = Show(seen);
+        }
+    }
+
+    private static string Show(string last)
+    {
+        string now = Engine.Describe();
+        if (now != last)
+        {
+            Console.Write(now);
+        }
+        return now;
+    }
+}
