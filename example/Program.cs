@@ -14,6 +14,10 @@ public static class Scenes
         {
             Menu();
         }
+        else
+        {
+            Level();
+        }
     }
 
     private static T Named<T>(string name) where T : UnityEngine.Object, new()
@@ -36,6 +40,28 @@ public static class Scenes
         menu.music = go.AddComponent(new AudioSource());
         menu.mySkin = new GUISkin { customStyles = Enumerable.Range(0, 17).Select(i => new GUIStyle { name = "style" + i }).ToArray() };
         go.AddComponent(menu);
+    }
+
+    private static void Level()
+    {
+        GameObject player = new GameObject("Player") { tag = "Player" };
+        player.AddComponent(new Collider());
+        GameObject fireSound = new GameObject("EnemyFireSound");
+        fireSound.AddComponent(new AudioSource { clip = Named<AudioClip>("EnemyFire"), loop = true, mute = true }).Play();
+        GameObject flame = new GameObject("flame");
+        Engine.objects.Remove(flame);
+        GameObject soldier = new GameObject("Soldier");
+        soldier.transform.position = new Vector3(9, 0, 12);
+        soldier.AddComponent(new NavMeshAgent { speed = 2 });
+        Animation animation = soldier.AddComponent(new Animation());
+        AnimationClip walk = Named<AnimationClip>("walk"), attack = Named<AnimationClip>("attack"), idle = Named<AnimationClip>("idle");
+        walk.length = idle.length = 1;
+        attack.length = 0.5f;
+        foreach (AnimationClip clip in new[] { walk, attack, idle })
+        {
+            animation.AddClip(clip, clip.name);
+        }
+        soldier.AddComponent(new SoldierAI { attackDist = 5, model = soldier.transform, targetPoint = player.transform, flame = flame, posGo = soldier.transform, moveAnim = walk, attackAnim = attack, idleAnim = idle });
     }
 }
 

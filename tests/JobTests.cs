@@ -127,6 +127,7 @@ public class JobTests
         Click(100, 230);
         Click(420, 385);
         Assert.Contains("LoadLevel 1", Log);
+        Assert.NotNull(GameObject.Find("Soldier"));
         Start(0, "Level1=1\n");
         Click(600, 420);
         Click(730, 230);
@@ -150,5 +151,50 @@ public class JobTests
         Click(500, 430);
         Assert.Equal(1, Count("OpenURL https://play.google.com/store/search?q=qualetec&hl=en"));
         Assert.Equal(1, Count("OpenURL http://www.facebook.com/sharer.php?u="));
+    }
+
+    [Fact]
+    public void SoldierWalksToThePlayerThenStopsFacesItAndAttacks()
+    {
+        Start(1);
+        GameObject soldier = GameObject.Find("Soldier");
+        Assert.True(soldier.animation.IsPlaying("walk"));
+        Engine.Wait(6);
+        float distance = Vector3.Distance(soldier.transform.position, GameObject.Find("Player").transform.position);
+        Assert.InRange(distance, 4.7f, 5);
+        Assert.False(soldier.GetComponent<NavMeshAgent>().enabled);
+        Assert.False(soldier.animation.IsPlaying("walk"));
+        Assert.Equal(1, soldier.animation["attack"].layer);
+        Assert.Contains("Player", Log);
+        Assert.Contains("flame(Clone) made at " + soldier.transform.position, Log);
+        Assert.Equal(Count("flame(Clone) made"), Count("flame(Clone) destroyed"));
+        Quaternion rotation = soldier.transform.rotation;
+        Assert.Equal(Math.Atan2(-9, -12), 2 * Math.Atan2(rotation.y, rotation.w) - 2 * Math.PI, 3);
+    }
+
+    [Fact]
+    public void DeathClipsStopTheWalkAndTheAgent()
+    {
+        Start(1);
+        GameObject soldier = GameObject.Find("Soldier");
+        foreach (string death in new[] { "Daying_on_belt", "Die_knocked_backward" })
+        {
+            soldier.animation.AddClip(new AnimationClip { length = 2 }, death);
+            soldier.animation[death].layer = 2;
+        }
+        soldier.animation.Play("Daying_on_belt");
+        Engine.Frame();
+        Assert.False(soldier.animation.IsPlaying("walk"));
+        soldier.animation.Play("Die_knocked_backward");
+        Engine.Frame();
+        Assert.False(soldier.GetComponent<NavMeshAgent>().enabled);
+    }
+
+    [Fact]
+    public void EnemySoundUnmutesTheEnemyFireSound()
+    {
+        Start(1);
+        GameObject.Find("Soldier").SendMessage("EnemySound");
+        Assert.False(GameObject.Find("EnemyFireSound").audio.mute);
     }
 }
