@@ -40,6 +40,10 @@ public static class Scenes
         menu.music = go.AddComponent(new AudioSource());
         menu.mySkin = new GUISkin { customStyles = Enumerable.Range(0, 17).Select(i => new GUIStyle { name = "style" + i }).ToArray() };
         go.AddComponent(menu);
+        new GameObject("AdMob").AddComponent(new AdmobInterstitial());
+        new GameObject("Chartboost").AddComponent(new ChartBoost());
+        new GameObject("Heyzap").AddComponent(new HeyZap());
+        new GameObject("Leadbolt").AddComponent(new LeadboltAd());
     }
 
     private static void Level()

@@ -197,4 +197,40 @@ public class JobTests
         GameObject.Find("Soldier").SendMessage("EnemySound");
         Assert.False(GameObject.Find("EnemyFireSound").audio.mute);
     }
+
+    [Fact]
+    public void AdMobRequestsTheInterstitialAndDisplaysItOnce()
+    {
+        Start(0);
+        Engine.Wait(1);
+        Assert.Contains("AdMob: interstitial requested for YOUR_ADMOB_INTERSTITIAL_UNIT_ID", Log);
+        Assert.Equal(1, Count("displayed"));
+    }
+
+    [Fact]
+    public void ChartboostInitsAndShowsAgainWhenEscapeIsReleased()
+    {
+        Start(0);
+        Assert.Contains("Chartboost: init app YOUR_CHARTBOOST_APP_ID, signature YOUR_CHARTBOOST_APP_SIGNATURE", Log);
+        Assert.Equal(1, Count("Chartboost: interstitial shown at Default"));
+        Engine.Key(KeyCode.Escape);
+        Assert.Equal(2, Count("Chartboost: interstitial shown at Default"));
+    }
+
+    [Fact]
+    public void HeyzapStartsWithoutOptionsAndShowsAnInterstitial()
+    {
+        Start(0);
+        Assert.Contains("Heyzap: start YOUR_HEYZAP_PUBLISHER_ID, options " + HeyzapAds.FLAG_NO_OPTIONS + "\n", Log);
+        Assert.Contains("Heyzap: interstitial shown, tag ''", Log);
+    }
+
+    [Fact]
+    public void LeadboltLoadsADisplayAdWhenTheModuleFails()
+    {
+        Start(0);
+        Assert.DoesNotContain("Leadbolt", Log);
+        GameObject.Find("Leadbolt").SendMessage("onModuleFailedEvent");
+        Assert.EndsWith("Leadbolt: section YOUR_LEADBOLT_SECTION_ID, type " + AdController.TYPE_DISPLAY + "\nLeadbolt: ad cached for section YOUR_LEADBOLT_SECTION_ID\nLeadbolt: ad loaded for section YOUR_LEADBOLT_SECTION_ID\n", Log);
+    }
 }
