@@ -59,7 +59,7 @@ public class SoldierAI : MonoBehaviour
         // walk clip stops.
         if (!(Vector3.Distance(model.position, targetPoint.position) <= attackDist))
         {
-            if (model.animation.IsPlaying("Daying_on_belt") || model.animation.IsPlaying("Daying_squat"))
+            if (model.animation.IsPlaying("Daying_on_belt") || model.animation.IsPlaying("Daying_squat") || model.animation.IsPlaying("Die_knocked_backward"))
             {
                 model.animation.Stop(moveAnim.name);
             }

@@ -164,6 +164,11 @@ namespace UnityEngine
 
         public bool SetDestination(Vector3 target)
         {
+            if (!enabled)
+            {
+                Engine.Log("Error: SetDestination called on an agent that is not active");
+                return false;
+            }
             destination = target;
             return hasPath = true;
         }

@@ -188,6 +188,8 @@ public class JobTests
         soldier.animation.Play("Die_knocked_backward");
         Engine.Frame();
         Assert.False(soldier.GetComponent<NavMeshAgent>().enabled);
+        Assert.False(soldier.animation.IsPlaying("walk"));
+        Assert.DoesNotContain("SetDestination", Log);
     }
 
     [Fact]
