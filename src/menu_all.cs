@@ -216,7 +216,7 @@ public class menu_all : MonoBehaviour
                     }
                 }
 
-                else
+                else if (!loadlevel && !nextlevel)
                 {
                     // Button images come from customStyles indices, so reordering the skin's
                     // styles changes what each button looks like.
@@ -266,7 +266,7 @@ public class menu_all : MonoBehaviour
                 }
             }
 
-            else
+            else if (!loadlevel && !nextlevel)
             {
                 // Quit prompt: the texNo-textured button quits and the texYes-textured one returns
                 // to the menu.
@@ -285,8 +285,8 @@ public class menu_all : MonoBehaviour
             }
         }
 
-        // Level pages draw after the main menu in the same frame, covering it with their own
-        // background.
+        // Level pages draw in place of the main menu and the quit prompt, covering the menu
+        // background with their own.
         if (loadlevel)
         {
             GUI.DrawTexture(new Rect(0, 0, SW, SH), levelbg);

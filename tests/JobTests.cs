@@ -125,18 +125,22 @@ public class JobTests
         Click(420, 385);
         Assert.DoesNotContain("LoadLevel", Log);
         Click(100, 230);
-        Click(420, 385);
+        Click(400, 420);
+        Assert.DoesNotContain("Help", Log);
         Assert.Contains("LoadLevel 1", Log);
         Assert.NotNull(GameObject.Find("Soldier"));
         Start(0, "Level1=1\n");
         Click(600, 420);
         Click(730, 230);
         Assert.DoesNotContain("LockTex", Engine.Describe());
-        Click(420, 385);
+        Click(420, 420);
         Assert.Contains("LoadLevel 2", Log);
+        Assert.DoesNotContain("OpenURL", Log);
         Start(0);
         Click(600, 420);
-        Click(400, 100);
+        Engine.Key(KeyCode.Escape);
+        Click(380, 120);
+        Assert.False(Engine.quit);
         Assert.Contains("LoadLevel 0", Log);
         Assert.DoesNotContain("levelbg", Engine.Describe());
     }
