@@ -133,7 +133,7 @@ public class JobTests
         Click(600, 420);
         Click(730, 230);
         Assert.DoesNotContain("LockTex", Engine.Describe());
-        Click(420, 420);
+        Click(500, 430);
         Assert.Contains("LoadLevel 2", Log);
         Assert.DoesNotContain("OpenURL", Log);
         Start(0);
