@@ -32,18 +32,18 @@ public class AdmobInterstitial : MonoBehaviour
     {
         s_Controller = this;
         // Java calls need an Android device, so Awake fails on other platforms.
-        jo = new AndroidJavaObject("com.example.googleplayplugin.playads", new object[0]);
-        jo.Call("playintads", new object[] { InterUnit_Id });
+        jo = new AndroidJavaObject("com.example.googleplayplugin.playads");
+        jo.Call("playintads", InterUnit_Id);
     }
 
     public virtual void Update()
     {
         // Polled every frame; bol_ makes the interstitial display at most once per component
         // instance.
-        if (jo.Call<System.Boolean>("isInterstitialLoaded", new object[0]) && bol_)
+        if (jo.Call<bool>("isInterstitialLoaded") && bol_)
         {
             bol_ = false;
-            jo.Call("displayInterstitial", new object[0]);
+            jo.Call("displayInterstitial");
         }
     }
 }
