@@ -8,7 +8,6 @@ using Chartboost;
 [Serializable]
 public class ChartBoost : MonoBehaviour
 {
-    public ChartBoost() {}
     public virtual void Start()
     {
         CBBinding.init("YOUR_CHARTBOOST_APP_ID", "YOUR_CHARTBOOST_APP_SIGNATURE");

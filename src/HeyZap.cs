@@ -7,7 +7,6 @@ using UnityEngine;
 [Serializable]
 public class HeyZap : MonoBehaviour
 {
-    public HeyZap() {}
     public virtual void Start()
     {
         HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);

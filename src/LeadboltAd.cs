@@ -7,7 +7,6 @@ using UnityEngine;
 [Serializable]
 public class LeadboltAd : MonoBehaviour
 {
-    public LeadboltAd() {}
     public virtual void Start()
     {
     }

@@ -8,7 +8,7 @@ using UnityEngine;
 [Serializable]
 public class SoldierAI : MonoBehaviour
 {
-    public float attackDist = default(float);
+    public float attackDist;
     public Transform player;
     public Transform target;
     public Transform checkHitByEnemy;
@@ -19,7 +19,7 @@ public class SoldierAI : MonoBehaviour
     public AudioClip zombieAttack1;
     public AudioClip zombieAttack2;
     public Transform model;
-    private float tempspeed = default(float);
+    private float tempspeed;
     public float localSpeed = 0.8f;
     public NavMeshAgent agent;
     public Transform targetPoint;
@@ -29,11 +29,10 @@ public class SoldierAI : MonoBehaviour
     private float nextFire;
     private float fireRate = 1;
     private float bulletSpeed = 10f;
-    private int stopMiniTankFireing = default(int);
-    private int countBullets = default(int);
-    private bool isMachineFire = default(bool);
+    private int stopMiniTankFireing;
+    private int countBullets;
+    private bool isMachineFire;
 
-    public SoldierAI() {}
     public virtual void Start()
     {
         tempspeed = localSpeed;
@@ -97,10 +96,10 @@ public class SoldierAI : MonoBehaviour
     /// </summary>
     public virtual void Attack()
     {
-        GameObject bullet = default(GameObject);
+        GameObject bullet = null;
         if (!model.animation.IsPlaying(attackAnim.name) && !model.animation.IsPlaying("Daying_on_belt") && !model.animation.IsPlaying("MRG_Daying_squat") && !model.animation.IsPlaying("Daying_squat"))
         {
-            bullet = ((GameObject)(Instantiate(flame, posGo.transform.position, posGo.transform.rotation)));
+            bullet = (GameObject)Instantiate(flame, posGo.transform.position, posGo.transform.rotation);
         }
 
         // bullet stays null when no flame spawned; the short lifetime makes the flame a brief
@@ -113,7 +112,7 @@ public class SoldierAI : MonoBehaviour
         model.animation.Stop(idleAnim.name);
         // Aims at checkHitByEnemy, so Update must have set it before the first Attack call.
         Vector3 forward = checkHitByEnemy.transform.position - transform.position;
-        RaycastHit hit = default(RaycastHit);
+        RaycastHit hit;
         int random = UnityEngine.Random.Range(0, 5);
         if (Physics.Raycast(transform.position, forward, out hit))
         {
@@ -122,7 +121,7 @@ public class SoldierAI : MonoBehaviour
             Debug.DrawLine(transform.position, hit.point, Color.red);
             Debug.DrawRay(hit.point, refl, Color.red);
             print(hit.collider.tag);
-            if (((string)hit.collider.tag) == "Player")
+            if (hit.collider.tag == "Player")
             {
             }
         }

@@ -44,7 +44,7 @@ public class menu_all : MonoBehaviour
     /// </summary>
     private float SW = Screen.width;
     private float SH = Screen.height;
-    private bool soundSetting = default(bool);
+    private bool soundSetting;
     public Texture texNo;
     public Texture texYes;
     [NonSerialized]
@@ -64,12 +64,11 @@ public class menu_all : MonoBehaviour
     public AudioClip FireSound;
     public AudioClip BGSound;
     public float SoundTimer = 3.3f;
-    public bool BGMusic = default(bool);
+    public bool BGMusic;
     public Texture Bullet1;
     public Texture Bullet2;
     public Texture Bullet3;
 
-    public menu_all() {}
     /// <summary>
     /// Static flags survive scene loads, so they are reset here to start each run on the main page.
     /// </summary>
