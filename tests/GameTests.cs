@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
     private StringWriter output = new StringWriter();
 
